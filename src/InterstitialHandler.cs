@@ -102,6 +102,8 @@ public class InterstitialHandler : MonoBehaviour
                 myAd.destroyHandler();
             }
             ad.Destroy();
+            ad = null;
+            myAd = null;
         }
     }
 }

@@ -64,6 +64,8 @@ public class InterstitialHandlerStatic : MonoBehaviour
                 myAd.destroyHandler();
             }
             ad.Destroy();
+            ad = null;
+            myAd = null;
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text.RegularExpressions;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
@@ -29,8 +31,14 @@ public class InterstitialTests
         Assert.False(second.Shown);
         Assert.Same(second, slot.interstitial);
 
+        // Destroying the object runs OnDisable and then OnDestroy, yet the ad is destroyed once.
+        TextWriter console = System.Console.Out;
+        StringWriter log = new StringWriter();
+        System.Console.SetOut(log);
         Object.Destroy(handler.gameObject);
+        System.Console.SetOut(console);
         Assert.True(second.Destroyed);
+        Assert.Single(Regex.Matches(log.ToString(), ": destroyed"));
     }
 
     [Fact]
