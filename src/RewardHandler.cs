@@ -33,8 +33,8 @@ public class RewardHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds another OnAdRewarded subscription on the shared instance, so repeated
-    /// requests raise onRewarded once per subscription.
+    /// Each handler is subscribed to the shared instance once, however often it is requested, so a
+    /// video raises onRewarded once.
     /// </summary>
     private void InitEvents()
     {
@@ -49,8 +49,10 @@ public class RewardHandler : MonoBehaviour
         }
         else
         {
+            ad.OnAdLoaded -= HandleRewardBasedVideoLoaded;
             ad.OnAdLoaded += HandleRewardBasedVideoLoaded;
         }
+        ad.OnAdRewarded -= HandleRewardBasedVideoRewarded;
         ad.OnAdRewarded += HandleRewardBasedVideoRewarded;
     }
 

@@ -45,8 +45,10 @@ public class RewardHandlerStatic : MonoBehaviour
         }
         else
         {
+            ad.OnAdLoaded -= HandleRewardBasedVideoLoaded;
             ad.OnAdLoaded += HandleRewardBasedVideoLoaded;
         }
+        ad.OnAdRewarded -= HandleRewardBasedVideoRewarded;
         ad.OnAdRewarded += HandleRewardBasedVideoRewarded;
     }
 

@@ -16,7 +16,8 @@ public class RewardTests
         handler.onRewarded.AddListener(() => rewarded++);
 
         handler.RequestRewardAd("coins");
-        Assert.Equal(1, loaded);
+        handler.RequestRewardAd("coins");
+        Assert.Equal(2, loaded);
 
         handler.ShowRewardAd();
         Assert.Equal(1, rewarded);
@@ -34,6 +35,7 @@ public class RewardTests
         int loaded = 0;
         handler.onLoaded.AddListener(() => loaded++);
 
+        handler.RequestRewardAd();
         handler.RequestRewardAd();
         Assert.False(Video.IsLoaded());
         Assert.Equal(0, loaded);
@@ -64,13 +66,14 @@ public class RewardTests
         RewardHandlerStatic.ShowRewardAd();
         Assert.Equal(1, rewarded);
         RewardHandlerStatic.RequestRewardAd();
+        RewardHandlerStatic.RequestRewardAd();
         RewardHandlerStatic.ShowRewardAd();
         Assert.Equal(2, rewarded);
 
         RewardHandlerStatic.CleanUp();
         RewardHandlerStatic.RequestRewardAd();
         RewardHandlerStatic.ShowRewardAd();
-        Assert.Equal(2, loaded);
+        Assert.Equal(3, loaded);
         Assert.Equal(2, rewarded);
     }
 }
