@@ -21,7 +21,8 @@ public class IxneliaAdManager : MonoBehaviour
     private string appId = "";
 
     /// <summary>
-    /// Active slot list, filled from AndroidAds in Awake. GetAd searches only this array.
+    /// Active slot list, filled in Awake from iOSAds on iOS and from AndroidAds elsewhere. GetAd
+    /// searches only this array.
     /// </summary>
     [Space(10)]
     public MyAd[] ads;
@@ -105,8 +106,13 @@ public class IxneliaAdManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
 
 
+#if UNITY_IOS
+        appId = appIdIos;
+        ads = iOSAds;
+#else
         appId = appIdAndroid;
         ads = AndroidAds;
+#endif
 
         if (!string.IsNullOrEmpty(appId) && appId != "unexpected_platform")
         {
