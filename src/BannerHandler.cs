@@ -50,9 +50,6 @@ public class BannerHandler : MonoBehaviour
             return;
         }
 
-        if (ad != null)
-        {
-            ad.Hide();
-        }
+        ad.Hide();
     }
 }

@@ -35,9 +35,6 @@ public class BannerHandlerStatic : MonoBehaviour
             return;
         }
 
-        if (ad != null)
-        {
-            ad.Hide();
-        }
+        ad.Hide();
     }
 }
