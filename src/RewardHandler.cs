@@ -94,8 +94,6 @@ public class RewardHandler : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         onRewarded.Invoke();
     }
 }

@@ -108,8 +108,6 @@ public class RewardHandlerStatic : MonoBehaviour
         }
 
         loaded = false;
-        string type = args.Type;
-        double amount = args.Amount;
         onRewarded.Invoke();
     }
 }
