@@ -11,7 +11,7 @@ public class BannerHandlerStatic : MonoBehaviour
 
     public static void ShowBannerAd()
     {
-        Debug.Log($"ShowBannerAd");
+        Debug.Log("ShowBannerAd");
         ad = IxneliaAdManager.Instance.RequestBanner();
         ad?.Show();
     }
